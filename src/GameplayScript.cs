@@ -129,8 +129,8 @@ public class GameplayScript : MonoBehaviour {
 			ha.enabled=false;
 		}
 		GameFailDialog.SetActive (true);
-		int b = PlayerPrefs.GetInt ("SelectedBus");
-		// Bikes is indexed by the saved bus number minus one, so "SelectedBus" must be 1 or more.
+		int b = PlayerPrefs.GetInt ("SelectedBus", 1);
+		// Bikes is indexed by the saved bus number minus one; 1 when unset, as the vehicle choice.
 		FindObjectOfType<RespawnHandlerScript>().Bikes [b - 1].GetComponent<Rigidbody> ().isKinematic = true;
 		FindObjectOfType<EVP.VehicleCameraController> ().enabled = false;
 		isGameComplete = true;

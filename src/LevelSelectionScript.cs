@@ -12,7 +12,7 @@ public class LevelSelectionScript : MonoBehaviour {
 		int mode = PlayerPrefs.GetInt ("SelectedMode");
 
 		Time.timeScale = 1;
-		locks = new GameObject[10];
+		locks = new GameObject[20];
 		// The unlocked level count defaults to 1, so the first level is always open.
 		int NoOfLevels = PlayerPrefs.GetInt ("totalLevels"+mode, 1);
 		selectedLevel = (NoOfLevels - 1);    
@@ -22,19 +22,18 @@ public class LevelSelectionScript : MonoBehaviour {
 		
 		GameObject Left = GameObject.Find ("Locks");
 
-		// Expects "Locks" to hold at least ten children, one per level button.
-		for(int i=0;i<10;i++)
+		// Expects "Locks" to hold twenty children, one per level button.
+		for(int i=0;i<20;i++)
 		{
 			locks [i] = Left.transform.GetChild(i).gameObject;
 		}
-		for(int i=0;i<10;i++)
+		for(int i=0;i<20;i++)
 		{
 			locks [i].SetActive(true);
 		}
 
-		// Hides the lock on each unlocked level; more than ten unlocked levels would overrun the
-		// array.
-		for(int i=0;i<NoOfLevels;i++)
+		// Hides the lock on each unlocked level; the count passes 20 once the last level is done.
+		for(int i=0;i<NoOfLevels && i<20;i++)
 		{
 			locks [i].SetActive(false);
 		}

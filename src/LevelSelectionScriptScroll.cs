@@ -7,14 +7,15 @@ public class LevelSelectionScriptScroll : MonoBehaviour {
 	void Start ()
 	{
 		Time.timeScale = 1;
-		// This count uses the key without the mode suffix.
-		int NoOfLevels = PlayerPrefs.GetInt ("totalLevels",1);
+		int mode = PlayerPrefs.GetInt ("SelectedMode");
+		int NoOfLevels = PlayerPrefs.GetInt ("totalLevels"+mode,1);
 	}
 
 	public void LevelButtonClicked(int level)
 	{
 		GameObject.Find ("buttonclick").GetComponent<AudioSource> ().Play ();
-		PlayerPrefs.SetInt ("CurrentLevel", level+1);
+		int mode = PlayerPrefs.GetInt ("SelectedMode");
+		PlayerPrefs.SetInt ("CurrentLevel"+mode, level+1);
 		GameObject.Find ("Loading").GetComponent<Image>().enabled = true;
 		Application.LoadLevel ("Environment Selection");  	   
 	}
