@@ -6,83 +6,17 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
+using static Scene;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 public class GameTests {
 
-	// The scene objects of a level, named and joined as the scripts look them up; started with one frame.
-	class Level {
-		public GameObject [] buses = new GameObject [4];
-		public GameObject [] buttons = { new GameObject ("Accelerate"), new GameObject ("Brake"), new GameObject ("Steering") };
-		public GameplayScript play;
-		public GameFailScript fail;
-		public ObjectiveDialogScript objective;
-		public EVP.VehicleCameraController cam;
-		public EVP.RigidbodyPause pause;
-
-		public Level (float levelTime = 120) {
-			foreach (string sound in new [] { "buttonclick", "GPSound", "LevelFailsound", "LevelCompleteSound" })
-				Make<AudioSource> (sound);
-			Make<GoogleMobileAdsDemoScript> ("AdMob");
-			Make<EVP.VehicleStandardInput> ("VehicleInput");
-			cam = Make<EVP.VehicleCameraController> ("CameraRig");
-			pause = Make<EVP.RigidbodyPause> ("VehiclePause");
-			pause.pause = true;
-			GameObject cars = new GameObject ("Cars");
-			for (int i = 0; i < 4; i++) {
-				buses [i] = Child (cars, "Bus" + (i + 1));
-				buses [i].tag = "Player";
-				buses [i].AddComponent<Rigidbody> ();
-				buses [i].AddComponent<BoxCollider> ();
-				Child (buses [i], "Fire").SetActive (false);
-			}
-			Make<VehicleManager> ("VehicleManager").Vehicles = buses;
-			Make<RespawnHandlerScript> ("Respawn").Bikes = buses;
-			Make<LevelManagerScript> ("LevelManager");
-			play = Make<GameplayScript> ("Gameplay");
-			play.LevelTime = levelTime;
-			play.GameButtons = buttons;
-			play.TimeText = Make<Text> ("TimeText");
-			play.metertext = Make<Text> ("MeterText");
-			play.bestscoreText = Make<Text> ("BestScoreText");
-			play.RewardText = Make<Text> ("RewardText");
-			fail = Make<GameFailScript> ("GameFail", false);
-			fail.RespawnButton = Child (fail.gameObject, "RespawnButton");
-			play.GameFailDialog = fail.gameObject;
-			play.GameCompleteDialog = Make<GameCompleteScript> ("GameComplete", false).gameObject;
-			play.pausedialouge = Make<PauseMenuScript> ("Pause", false).gameObject;
-			objective = Make<ObjectiveDialogScript> ("Objective");
-			objective.ObjectiveDialog = objective.gameObject;
-			Host.Run (0.02f);
-		}
-
-		public Collider Bus (int number) { return buses [number - 1].GetComponent<Collider> (); }
-	}
-
 	public GameTests () {
 		Host.Reset ();
 	}
 
-	static T Make<T> (string name, bool active = true) where T : Component, new () {
-		GameObject g = new GameObject (name);
-		g.SetActive (active);
-		return g.AddComponent<T> ();
-	}
-
-	static GameObject Child (GameObject parent, string name) {
-		GameObject g = new GameObject (name);
-		g.transform.parent = parent.transform;
-		return g;
-	}
-
 	static AudioSource Sound (string name) { return GameObject.Find (name).GetComponent<AudioSource> (); }
-
-	static GameObject Hidden (string name) {
-		GameObject g = new GameObject (name);
-		g.SetActive (false);
-		return g;
-	}
 
 	// The states a watched object goes through over this span, each change once.
 	static List<string> Watch (float seconds, Func<string> state) {
@@ -107,24 +41,6 @@ public class GameTests {
 		T screen = Make<T> ("LevelSelection");
 		Host.Run (0.02f);
 		return screen;
-	}
-
-	static FinalPositionScript Parking () {
-		FinalPositionScript spot = Make<FinalPositionScript> ("Parking");
-		spot.transform.position = new Vector3 (10, 0, 20);
-		Child (spot.gameObject, "Marker");
-		Child (spot.gameObject, "arrow");
-		spot.Characters = Child (spot.gameObject, "Characters");
-		spot.Characters.SetActive (false);
-		GameObject passenger = Child (spot.Characters, "Passenger");
-		passenger.AddComponent<SWS.splineMove> ().enabled = false;
-		passenger.AddComponent<Animator> ();
-		passenger.AddComponent<PassengerScript> ();
-		spot.parkingImage = Make<Image> ("ParkingGauge", false);
-		spot.MainCamera = new GameObject ("MainCamera");
-		spot.ParkingCamera = Hidden ("ParkingCamera");
-		spot.Buses = new GameObject [4];
-		return spot;
 	}
 
 	static ChallanPositionScript Challan () {
@@ -166,23 +82,10 @@ public class GameTests {
 		return exit;
 	}
 
-	static MainMenuScriptNew Menu () {
-		Application.LoadLevel ("MainMenu");
-		Make<AudioSource> ("buttonclick");
-		Make<GoogleMobileAdsDemoScript> ("AdMob");
-		MainMenuScriptNew menu = Make<MainMenuScriptNew> ("MainMenu");
-		menu.MainMenuButtons = new GameObject ("Buttons");
-		menu.RateUsDialog = new GameObject ("RateUs");
-		menu.ExitDialog = new GameObject ("Exit");
-		menu.t = Make<Text> ("BestScore");
-		Host.Run (0.02f);
-		return menu;
-	}
-
 	[Fact]
 	public void MainMenu_ShowsBestScore_ExitsAndLeadsToBusSelection () {
 		PlayerPrefs.SetFloat ("BestScore", 42.7f);
-		MainMenuScriptNew menu = Menu ();
+		MainMenuScriptNew menu = MainMenu ();
 		Assert.Equal ("42", menu.t.text);
 
 		Host.Press (KeyCode.Escape);
@@ -200,14 +103,14 @@ public class GameTests {
 
 		menu.PlayButtonClicked ();
 		Assert.Equal ("BusSelection", Application.levelAsked);
-		Menu ().CarButtonClicked ();
+		MainMenu ().CarButtonClicked ();
 		Assert.Equal ("BusSelection", Application.levelAsked);
 	}
 
 	[Fact]
 	public void MainMenu_RateDialogEveryThirdVisit_UntilLiked () {
 		for (int visit = 1; visit <= 9; visit++) {
-			MainMenuScriptNew menu = Menu ();
+			MainMenuScriptNew menu = MainMenu ();
 			Assert.Equal (visit == 3 || visit == 6, menu.RateUsDialog.activeSelf);
 			Assert.Equal (!menu.RateUsDialog.activeSelf, menu.MainMenuButtons.activeSelf);
 			if (visit == 3)
@@ -410,7 +313,7 @@ public class GameTests {
 	public void Ads_UnityWhenReady_ElseAdMob_PauseEveryOtherTime () {
 		foreach (bool ready in new [] { true, false }) {
 			Host.Reset ();
-			Menu ();
+			MainMenu ();
 			Advertisement.ready = ready;
 			Object.FindObjectOfType<MainMenuScriptNew> ().QuitButtonClicked ();
 			Application.LoadLevel ("Level1");
