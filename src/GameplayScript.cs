@@ -115,12 +115,12 @@ public class GameplayScript : MonoBehaviour {
 		// best.
 		PlayerPrefs.SetFloat ("Score", Score);
 		float newBest =PlayerPrefs.GetFloat ("Score");
-		bestscoreText .text=""+(int)newBest;
 
 		if (PlayerPrefs.GetFloat ("Score") >= PlayerPrefs.GetFloat ("BestScore")) {
 			PlayerPrefs.SetFloat ("BestScore", newBest);
 			
 		}
+		bestscoreText .text=""+(int)PlayerPrefs.GetFloat ("BestScore");
 
 		
 		HardleScript[] h =FindObjectsOfType<HardleScript>();

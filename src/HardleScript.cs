@@ -12,8 +12,9 @@ public class HardleScript : MonoBehaviour {
 	void OnCollisionEnter(Collision other)
 	{
 		print("here"+other.gameObject.name);
-		if(other.gameObject.tag == "Player")
+		if(other.gameObject.tag == "Player" && !check && enabled)
 		{
+			check = true;
 			// The selected car's first child is switched on at impact.
 			VehicleManager.selectedcar.transform.GetChild (0).gameObject.SetActive(true);
 			FindObjectOfType<CamShakeScript>().DoShake();

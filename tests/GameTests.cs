@@ -241,6 +241,7 @@ public class GameTests {
 		Assert.True (level.fail.gameObject.activeSelf);
 		Assert.Equal (50, PlayerPrefs.GetFloat ("Score"));
 		Assert.Equal (100, PlayerPrefs.GetFloat ("BestScore"));
+		Assert.Equal ("100", level.play.bestscoreText.text);
 		level.play.Score = 150;
 		level.play.ShowGameOver ();
 		Assert.Equal (150, PlayerPrefs.GetFloat ("BestScore"));
@@ -379,7 +380,9 @@ public class GameTests {
 		GameObject fire = new GameObject ("FireMobile");
 		HardleScript hurdle = Make<HardleScript> ("Hurdle");
 		Level level = new Level ();
-		hurdle.gameObject.SendMessage ("OnCollisionEnter", new Collision { gameObject = level.buses [1] });
+		HardleScript next = Make<HardleScript> ("Hurdle2");
+		for (int bounce = 0; bounce < 2; bounce++)
+			hurdle.gameObject.SendMessage ("OnCollisionEnter", new Collision { gameObject = level.buses [1] });
 		Assert.True (level.buses [1].transform.GetChild (0).gameObject.activeSelf);
 		Assert.Equal (30, camera.fieldOfView);
 		Host.Run (0.1f);
@@ -390,6 +393,11 @@ public class GameTests {
 		Host.Run (0.2f);
 		Assert.False (fire.activeSelf);
 		Assert.True (level.fail.gameObject.activeSelf);
+		Host.Run (1.1f);
+		level.fail.RespawnClick ();
+		next.gameObject.SendMessage ("OnCollisionEnter", new Collision { gameObject = level.buses [1] });
+		Host.Run (1.1f);
+		Assert.False (level.fail.gameObject.activeSelf);
 	}
 
 	[Fact]
