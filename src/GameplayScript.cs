@@ -56,22 +56,22 @@ public class GameplayScript : MonoBehaviour {
 			g.SetActive (true);
 		}
 			
-		int ContolTypeNo = PlayerPrefs.GetInt ("Controls",2);
-		if (ContolTypeNo == 2) 
+		int controlType = PlayerPrefs.GetInt ("Controls",2);
+		if (controlType == 2) 
 		{
 			GameButtons [0].SetActive (true);
 			GameButtons [1].SetActive (true);
 			GameButtons [2].SetActive (false);
 		}
 
-		if (ContolTypeNo == 1) 
+		if (controlType == 1) 
 		{
 			GameButtons [2].SetActive (true);
 			GameButtons [0].SetActive (false);
 			GameButtons [1].SetActive (false);
 		}
 
-		if (ContolTypeNo == 3) 
+		if (controlType == 3) 
 		{
 			GameButtons [0].SetActive (false);
 			GameButtons [1].SetActive (false);
@@ -111,27 +111,25 @@ public class GameplayScript : MonoBehaviour {
 	public void ShowGameOver()
 	{
 		
-		// "Score" is overwritten first, then compared with "BestScore", so ties also update the
-		// best.
 		PlayerPrefs.SetFloat ("Score", Score);
-		float newBest =PlayerPrefs.GetFloat ("Score");
 
-		if (PlayerPrefs.GetFloat ("Score") >= PlayerPrefs.GetFloat ("BestScore")) {
-			PlayerPrefs.SetFloat ("BestScore", newBest);
+		// A tie also updates the best score.
+		if (Score >= PlayerPrefs.GetFloat ("BestScore")) {
+			PlayerPrefs.SetFloat ("BestScore", Score);
 			
 		}
 		bestscoreText .text=""+(int)PlayerPrefs.GetFloat ("BestScore");
 
 		
-		HardleScript[] h =FindObjectsOfType<HardleScript>();
-		foreach(HardleScript ha in h)
+		HardleScript[] hurdles =FindObjectsOfType<HardleScript>();
+		foreach(HardleScript hurdle in hurdles)
 		{
-			ha.enabled=false;
+			hurdle.enabled=false;
 		}
 		GameFailDialog.SetActive (true);
-		int b = PlayerPrefs.GetInt ("SelectedBus", 1);
+		int busIndex = PlayerPrefs.GetInt ("SelectedBus", 1);
 		// Bikes is indexed by the saved bus number minus one; 1 when unset, as the vehicle choice.
-		FindObjectOfType<RespawnHandlerScript>().Bikes [b - 1].GetComponent<Rigidbody> ().isKinematic = true;
+		FindObjectOfType<RespawnHandlerScript>().Bikes [busIndex - 1].GetComponent<Rigidbody> ().isKinematic = true;
 		FindObjectOfType<EVP.VehicleCameraController> ().enabled = false;
 		isGameComplete = true;
 		HideGameButtons ();
@@ -150,8 +148,8 @@ public class GameplayScript : MonoBehaviour {
 
 		int mode = PlayerPrefs.GetInt ("SelectedMode");
 
-		int tlvl = PlayerPrefs.GetInt ("totalLevels"+mode, 1);
-		int lvl = PlayerPrefs.GetInt ("CurrentLevel"+mode, 1);
+		int totalLevels = PlayerPrefs.GetInt ("totalLevels"+mode, 1);
+		int currentLevel = PlayerPrefs.GetInt ("CurrentLevel"+mode, 1);
 		cash = PlayerPrefs.GetInt ("UserCash");
 
 		cash += CoinHandlerScript.CoinCount;
@@ -160,10 +158,10 @@ public class GameplayScript : MonoBehaviour {
 
 		// The unlocked level count grows only when the player just finished the highest unlocked
 		// level.
-		if (lvl == tlvl) 
+		if (currentLevel == totalLevels) 
 		{
-			tlvl++;
-			PlayerPrefs.SetInt ("totalLevels"+mode, tlvl);
+			totalLevels++;
+			PlayerPrefs.SetInt ("totalLevels"+mode, totalLevels);
 		}
 		isGameComplete = true;
 		HideGameButtons ();
@@ -176,19 +174,18 @@ public class GameplayScript : MonoBehaviour {
 		GameObject.Find ("LevelCompleteSound").GetComponent<AudioSource> ().Play ();
         FindObjectOfType<GoogleMobileAdsDemoScript>().ShowInterstitial();
 
-        float time = PlayerPrefs.GetFloat ("Time");
-		print (time);
+		print (PlayerPrefs.GetFloat ("Time"));
 	}
 
 	string ToMinuteSeconds(float time)
 	{
 		// The cast happens before the division, for example 125.7 s gives 2 : 05.
-		int mint = (int)time / 60;
+		int min = (int)time / 60;
 		int sec = (int)time % 60;
 		if (sec < 10) {
-			return mint+" : 0"+sec;		
+			return min+" : 0"+sec;		
 		} else {
-			return mint+" : "+sec;
+			return min+" : "+sec;
 		}
 	}
 
@@ -197,9 +194,9 @@ public class GameplayScript : MonoBehaviour {
 		Time.timeScale = 0;
 		// Ad calls alternate by a saved counter: even counts try a Unity ad, odd ones schedule
 		// "ShowChartboostAd".
-		int ss= PlayerPrefs.GetInt ("AdCallNo",0);
+		int adCallNo= PlayerPrefs.GetInt ("AdCallNo",0);
 
-		if(ss%2==0)
+		if(adCallNo%2==0)
 		{
 			print ("Call to unity ad");
             if (Advertisement.IsReady())
@@ -217,8 +214,8 @@ public class GameplayScript : MonoBehaviour {
 			print ("Call to chartboost ad");
             Invoke("ShowChartboostAd",1);
 		}
-		ss++;
-		PlayerPrefs.SetInt ("AdCallNo",ss);
+		adCallNo++;
+		PlayerPrefs.SetInt ("AdCallNo",adCallNo);
 		pausedialouge.SetActive (true);
 	}
 }
