@@ -6,7 +6,7 @@ public class ChallanPositionScript : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<Collider> ().tag.Equals ("Player")) 
+		if (other.tag.Equals ("Player")) 
 		{
 			DialougeBox.SetActive (true);
 		}

@@ -12,7 +12,7 @@ public class CoinHandlerScript : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<Collider> ().tag.Equals ("Player")) 
+		if (other.tag.Equals ("Player")) 
 		{
 			CoinCount++;
 			gameObject.SetActive (false);

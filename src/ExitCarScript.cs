@@ -44,37 +44,37 @@ public class ExitCarScript : MonoBehaviour {
 
         FindObjectOfType<GameplayScript>().HideGameButtons();
 		// All four vehicles are frozen while the player is on foot; CarKinematicFalse undoes this.
-		carKinematic1.GetComponent<Rigidbody>().isKinematic = true;
-		carKinematic2.GetComponent<Rigidbody>().isKinematic = true;
-		carKinematic3.GetComponent<Rigidbody>().isKinematic = true;
-		carKinematic4.GetComponent<Rigidbody>().isKinematic = true;
+		carKinematic1.isKinematic = true;
+		carKinematic2.isKinematic = true;
+		carKinematic3.isKinematic = true;
+		carKinematic4.isKinematic = true;
 
         int busIndex = PlayerPrefs.GetInt("SelectedBus",1);
 
         // A value outside 1 to 4 leaves the player where it was.
         if (busIndex == 1)
         {
-            player.transform.position = playerPos1.transform.position;
+            player.transform.position = playerPos1.position;
         }
         else if (busIndex == 2)
         {
-            player.transform.position = playerPos2.transform.position;
+            player.transform.position = playerPos2.position;
         }
         else if(busIndex == 3)
         {
-            player.transform.position = playerPos3.transform.position;
+            player.transform.position = playerPos3.position;
         }
         else if (busIndex == 4)
         {
-            player.transform.position = playerPos4.transform.position;
+            player.transform.position = playerPos4.position;
         }
 	}
 	public void CarKinematicFalse()
 	{
-		carKinematic1.GetComponent<Rigidbody>().isKinematic = false;
-		carKinematic2.GetComponent<Rigidbody>().isKinematic = false;
-		carKinematic3.GetComponent<Rigidbody>().isKinematic = false;
-		carKinematic4.GetComponent<Rigidbody>().isKinematic = false;
+		carKinematic1.isKinematic = false;
+		carKinematic2.isKinematic = false;
+		carKinematic3.isKinematic = false;
+		carKinematic4.isKinematic = false;
 	}
 
 	public void OkButtonclicked()
@@ -108,7 +108,7 @@ public class ExitCarScript : MonoBehaviour {
 		Dancesound.enabled = true;
 		// The child named "Harry" is unparented first so it stays in the scene when its parent is
 		// disabled below.
-		PlayerAnimator.transform.FindChild ("Harry").gameObject.transform.parent = null;
+		PlayerAnimator.transform.FindChild ("Harry").parent = null;
 		FakePoliceMan.SetActive (true);
 		FakePoliceMan.transform.position = PlayerAnimator.transform.position;
 		PlayerAnimator.SetActive (false);

@@ -84,7 +84,7 @@ public class FinalPositionScript : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<Collider> ().tag.Equals ("Player")) 
+		if (other.tag.Equals ("Player")) 
 		{
 			isInParkingPosition = true;
 			parkingImage.gameObject.SetActive (true);
@@ -92,7 +92,7 @@ public class FinalPositionScript : MonoBehaviour {
 	}
 	void OnTriggerExit(Collider other)
 	{
-		if (other.GetComponent<Collider> ().tag.Equals ("Player")) 
+		if (other.tag.Equals ("Player")) 
 		{
 			isInParkingPosition = false;
 			// Leaving the trigger resets the gauge, so parking must be held again from empty.

@@ -5,7 +5,7 @@ public class PassengerScript : MonoBehaviour {
 	// A passenger walking into the bus boards it.
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<Collider> ().tag.Equals ("Player")) 
+		if (other.tag.Equals ("Player")) 
 		{
 			FinalPositionScript.PassengerCount++;
 			gameObject.SetActive (false);
