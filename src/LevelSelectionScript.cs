@@ -3,9 +3,6 @@ using UnityEngine.UI;
 public class LevelSelectionScript : MonoBehaviour {
 	GameObject [] locks;
 	int selectedLevel;
-	public LevelSelectionScript()
-	{
-	}
 
 	void Start ()
 	{
@@ -20,12 +17,12 @@ public class LevelSelectionScript : MonoBehaviour {
 		PlayerPrefs.SetInt ("CurrentLevel" + mode, (selectedLevel + 1));
 
 		
-		GameObject Left = GameObject.Find ("Locks");
+		GameObject lockParent = GameObject.Find ("Locks");
 
 		// Expects "Locks" to hold twenty children, one per level button.
 		for(int i=0;i<20;i++)
 		{
-			locks [i] = Left.transform.GetChild(i).gameObject;
+			locks [i] = lockParent.transform.GetChild(i).gameObject;
 		}
 		for(int i=0;i<20;i++)
 		{
